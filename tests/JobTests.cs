@@ -62,9 +62,9 @@ public class JobTests
         Assert.False(car.transform.Find("Pointer").gameObject.activeSelf);
         Assert.True(arrow.gameObject.activeSelf);
         Assert.Equal(Quests.TargetPoint.transform, arrow.target);
-        Engine.Advance(0.25f);
+        Engine.Advance(0.46875f);
         Assert.Equal(Quests.TargetPoint.transform, arrow.target);
-        Engine.Advance(0.25f);
+        Engine.Advance(0.03125f);
         Assert.Equal(Quests.successTargetPoint.transform, arrow.target);
         Assert.Equal(car.transform, DrivingCamera.target);
         Press("getOutOfVehicle");
