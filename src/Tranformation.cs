@@ -394,7 +394,7 @@ public class Tranformation : MonoBehaviour
     }
     public void show_bikeDriveButton(GameObject vehicle)
     {
-        bike = vehicle;
+        dynamic_bike = vehicle;
         bike_in_btn.gameObject.SetActive(true);
         WalkFromDrive.gameObject.SetActive(false);
         bike_out_btn.gameObject.SetActive(false);

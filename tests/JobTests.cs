@@ -137,6 +137,21 @@ public class JobTests
     }
 
     [Fact]
+    public void Job6_LeaveTheBike()
+    {
+        GameObject bike = GameObject.Find("bike");
+        Vector3 at = bike.transform.position;
+        T.bike_canvas.gameObject.SetActive(true);
+        T.bike_cam.gameObject.SetActive(true);
+        Press("show_bikeDriveButton", bike);
+        Press("bikeout");
+        Assert.Equal(at + new Vector3(5, 0, 5), Dogs.germanshepherds.transform.position);
+        Assert.Equal(at, GameObject.Find("bike dummy(Clone)").transform.position);
+        Assert.False(bike);
+        Assert.False(T.bike_canvas.gameObject.activeSelf || T.bike_cam.gameObject.activeSelf || T.bike_out_btn.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void Job7_LeaveTheWaterBoard()
     {
         Scene.Board(player);
