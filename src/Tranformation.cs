@@ -229,13 +229,11 @@ public class Tranformation : MonoBehaviour
     {
         rccCanvas.GetComponent<Canvas>().enabled = false;
         GetComponent<flying>().playercfpp.gameObject.SetActive(true);
-        // This checks the questId cached in Start, while sitIn checks qms.questId. The drag reset
-        // only matches if the quest has not changed in between.
-        if(questId == 2)
+        if(qms.questId == 2)
         {
             qms.zone3enemies.gameObject.transform.GetChild(3).GetComponent<Rigidbody>().drag = 5;
         }
-        if(questId == 5)
+        if(qms.questId == 5)
         {
             qms.zone6enemies.gameObject.transform.GetChild(3).GetComponent<Rigidbody>().drag = 5;
         }

@@ -137,6 +137,19 @@ public class JobTests
     }
 
     [Fact]
+    public void SitoutStopsTheVehicleOfTheQuestStartedAfterStart()
+    {
+        PlayerPrefs.SetInt("Quest", 2);
+        for (int press = 0; press <= player.GetComponent<Tutorials>().tutorialPanel.transform.childCount; press++)
+            Press("tutorialOk");
+        Assert.Equal(2, Quests.questId);
+        Press("showDriveButton", Quests.zone3enemies);
+        Press("sitIn");
+        Press("sitout");
+        Assert.Equal(5f, Quests.zone3enemies.transform.GetChild(3).GetComponent<Rigidbody>().drag);
+    }
+
+    [Fact]
     public void Job6_LeaveTheBike()
     {
         GameObject bike = GameObject.Find("bike");
