@@ -75,11 +75,8 @@ namespace UnityEngine
                 return default;
             T found = GetComponent<T>();
             foreach (Transform child in transform.children)
-            {
-                if (found != null)
-                    return found;
-                found = child.gameObject.GetComponentInChildren<T>();
-            }
+                if (found == null)
+                    found = child.gameObject.GetComponentInChildren<T>();
             return found;
         }
 
