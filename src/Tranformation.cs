@@ -245,11 +245,14 @@ public class Tranformation : MonoBehaviour
         GetComponent<QuestManager>().runfa.gameObject.SetActive(true);
         drivingCam.gameObject.SetActive(false);
 
-        // The dog is always placed 4 units along world x from zone 3's child 3. For example, a
-        // vehicle at (10,0,20) puts the dog at (14,0,20). This holds whatever the quest is.
+        // The dog is placed 4 units along world x from child 3 of the zone ridden on this quest:
+        // zone 6 on quest 5, else zone 3. For example, a vehicle at (10,0,20) puts the dog at
+        // (14,0,20). The minimap follows the dog again.
+        GameObject zone = qms.questId == 5 ? qms.zone6enemies : qms.zone3enemies;
         Vector3 pos = new Vector3(4, 0, 0);
-        GetComponent<dogsactive>().germanshepherds.transform.position = GetComponent<QuestManager>().zone3enemies.transform.GetChild(3).transform.position + pos;
-        GetComponent<dogsactive>().germanshepherds.transform.rotation = GetComponent<QuestManager>().zone3enemies.transform.GetChild(3).transform.rotation;
+        GetComponent<dogsactive>().germanshepherds.transform.position = zone.transform.GetChild(3).transform.position + pos;
+        GetComponent<dogsactive>().germanshepherds.transform.rotation = zone.transform.GetChild(3).transform.rotation;
+        qms.minimap.GetComponent<MapCanvasController>().playerTransform = GetComponent<dogsactive>().germanshepherds.transform;
 
         triggerandshow.boardin.gameObject.SetActive(false);
         triggerandshow.boardout.gameObject.SetActive(false);
@@ -257,9 +260,8 @@ public class Tranformation : MonoBehaviour
         Fly.gameObject.SetActive(false);
         driving = false;
         sitinbool = false;
-        // The marker of zone 3's vehicle is shown again whatever the quest. sitIn hides zone 6's
-        // marker on quest 5, and this line does not restore it.
-        qms.zone3enemies.gameObject.transform.GetChild(3).GetComponentInChildren<MapMarker>().isActive = true;
+        // The marker that sitIn hid on the ridden zone's vehicle is shown again.
+        zone.gameObject.transform.GetChild(3).GetComponentInChildren<MapMarker>().isActive = true;
     }
 
     /// <summary>

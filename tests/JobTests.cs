@@ -124,6 +124,7 @@ public class JobTests
         Press("sitout");
         Assert.Equal(ridden.position + new Vector3(4, 0, 0), Dogs.germanshepherds.transform.position);
         Assert.True(marker.isActive);
+        Assert.Equal(Dogs.germanshepherds.transform, Quests.minimap.GetComponent<MapCanvasController>().playerTransform);
         Assert.True(Dogs.germanshepherds.activeSelf && Dogs.joysticks.activeSelf && Dogs.walkerCamera.activeSelf && Dogs.cfpp.activeSelf);
 
         Quests.setQuestID(5);
@@ -134,6 +135,8 @@ public class JobTests
         Assert.Equal(ridden6, Quests.minimap.GetComponent<MapCanvasController>().playerTransform);
         Assert.False(ridden6.GetComponentInChildren<MapMarker>().isActive);
         Assert.Equal(ridden6, DrivingCamera.target);
+        Press("sitout");
+        Assert.Equal(ridden6.position + new Vector3(4, 0, 0), Dogs.germanshepherds.transform.position);
     }
 
     [Fact]
