@@ -123,7 +123,7 @@ public class Tranformation : MonoBehaviour
         rccCanvas.gameObject.SetActive(true);
         // Until this line the car controller stays disabled and the body constrained, so the
         // parked car sits still and does not react to input.
-        vehicle.GetComponent<RCC_CarControllerV3>().enabled = true; ;
+        vehicle.GetComponent<RCC_CarControllerV3>().enabled = true;
         vehicle.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
         // Vehicles without a "Pointer" child are allowed. The null from Find throws here and is
         // only logged, so the rest of boarding still runs.
