@@ -410,27 +410,27 @@ public class Tranformation : MonoBehaviour
         Drive_its.gameObject.SetActive(false);
         board_in.gameObject.SetActive(false);
 
-        // A vehicle name matching no colour leaves dynamic_car unset. drive_yellow is then not
+        // A vehicle name matching no colour leaves dynamic_car unset. drive_car is then not
         // called, and the player stays hidden with no car to drive.
         if (Regex.IsMatch(vehicle.transform.name, "yellow", RegexOptions.IgnoreCase))
         {
-            drive_yellow("yellow");
+            drive_car("yellow");
         }
         else if (Regex.IsMatch(vehicle.transform.name, "white", RegexOptions.IgnoreCase))
         {
-            drive_yellow("white");
+            drive_car("white");
         }
         else if (Regex.IsMatch(vehicle.transform.name, "red", RegexOptions.IgnoreCase))
         {
-            drive_yellow("red");
+            drive_car("red");
         }
     }
 
     /// <summary>
-    /// Despite its name, this handles all three colours. A prebuilt car of the matching colour is
-    /// teleported onto the trigger vehicle, which is then moved to (0,0,50).
+    /// A prebuilt car of the matching colour (yellow, white or red) is teleported onto the trigger
+    /// vehicle, which is then moved to (0,0,50).
     /// </summary>
-    void drive_yellow(string car)
+    void drive_car(string car)
     {
         if (car == "yellow")
         {
