@@ -2,8 +2,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job of ../shared/jobs.md, through the scripts on the example's scene, then the rules the jobs
-/// rest on. One class, so that tests never share the engine's static scene at once.
+/// One test a job, through the scripts on the example's scene, then the rules the jobs rest on. One class,
+/// so that tests never share the engine's static scene at once.
 /// </summary>
 public class JobTests
 {
@@ -19,7 +19,7 @@ public class JobTests
     void Press(string button, object value = null) => player.SendMessage(button, value);
 
     [Fact]
-    public void Job1_StartHidesWalkAndFlyingControlsCachesQuestRemembersParticleShowsTouchZones()
+    public void StartHidesWalkAndFlyingControlsCachesQuestRemembersParticleShowsTouchZones()
     {
         player = Scene.Build();
         Quests.setQuestID(3);
@@ -33,7 +33,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job2_TutorialShowsEachPanelInTurnThenStartsTheSavedQuestAfterTheLast()
+    public void TutorialShowsEachPanelInTurnThenStartsTheSavedQuestAfterTheLast()
     {
         PlayerPrefs.SetInt("Quest", 4);
         Transform panel = player.GetComponent<Tutorials>().tutorialPanel.transform;
@@ -50,7 +50,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job3_DriveAParkedCar()
+    public void DriveAParkedCar()
     {
         GameObject car = GameObject.Find("parked car");
         arrow arrow = car.transform.Find("ArrowObject").GetComponent<arrow>();
@@ -72,7 +72,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job4_DriveAnItsCarByColour()
+    public void DriveAnItsCarByColour()
     {
         GameObject taxi = GameObject.Find("yellow taxi");
         Press("showDriveButton_its", taxi);
@@ -109,7 +109,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job5_RideTheQuestVehicle()
+    public void RideTheQuestVehicle()
     {
         Quests.setQuestID(2);
         Transform ridden = Quests.zone3enemies.transform.GetChild(3);
@@ -153,7 +153,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job6_LeaveTheBike()
+    public void LeaveTheBike()
     {
         GameObject bike = GameObject.Find("bike");
         Vector3 at = bike.transform.position;
@@ -168,7 +168,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job7_LeaveTheWaterBoard()
+    public void LeaveTheWaterBoard()
     {
         Scene.Board(player);
         GameObject dog = Dogs.germanshepherds, particle = dog.transform.Find("par").gameObject;
@@ -188,7 +188,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job8_WalkingAwayHidesEveryDriveAndBikeButton()
+    public void WalkingAwayHidesEveryDriveAndBikeButton()
     {
         UnityEngine.UI.Image[] buttons = { T.Drive, T.WalkFromDrive, T.Drive_its, T.bike_in_btn, T.bike_out_btn };
         foreach (UnityEngine.UI.Image button in buttons)
@@ -198,7 +198,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job9_RespawnTheWalker()
+    public void RespawnTheWalker()
     {
         Press("spawnWalkerAtPoint", new Vector3(1, 2, 3));
         Assert.Equal(new Vector3(1, 2, 3), Dogs.germanshepherds.transform.position);
@@ -207,7 +207,7 @@ public class JobTests
     [Theory]
     [InlineData("duyoff")]
     [InlineData("laser")]
-    public void Job10_TheDummyFallsAfterTwoSecondsAndGoesFiveAfterThat(string button)
+    public void TheDummyFallsAfterTwoSecondsAndGoesFiveAfterThat(string button)
     {
         GameObject dummy = T.dummy_obj = T.reddummy;
         Press(button);
